@@ -59,43 +59,43 @@ public class PlayerController : MonoBehaviour {
 		// because their intro shows no skip panel.
 		if (PlayerPrefs.GetInt ("Level") == 1) {
 			Levels [0].transform.FindChild ("Camera").gameObject.SetActive (false);
-			StartCoroutine (TimeLeft ());
+			StartCoroutine ("TimeLeft");
 		} else if (PlayerPrefs.GetInt ("Level") == 2) {
 			Levels [1].transform.FindChild ("Camera").gameObject.SetActive (false);
-			StartCoroutine (TimeLeft ());
+			StartCoroutine ("TimeLeft");
 		} else if (PlayerPrefs.GetInt ("Level") == 3) {
 			Levels [2].transform.FindChild ("Camera").gameObject.SetActive (false);
-			StartCoroutine (TimeLeft ());
+			StartCoroutine ("TimeLeft");
 		} else if (PlayerPrefs.GetInt ("Level") == 4) {
 			Levels [3].transform.FindChild ("Camera").gameObject.SetActive (false);
-			StartCoroutine (TimeLeft ());
+			StartCoroutine ("TimeLeft");
 		} else if (PlayerPrefs.GetInt ("Level") == 5) {
 			Levels [4].transform.FindChild ("Camera").gameObject.SetActive (false);
-			StartCoroutine (TimeLeft ());
+			StartCoroutine ("TimeLeft");
 		} else if (PlayerPrefs.GetInt ("Level") == 6) {
 			Levels [5].transform.FindChild ("Camera").gameObject.SetActive (false);
-			StartCoroutine (TimeLeft ());
+			StartCoroutine ("TimeLeft");
 		} else if (PlayerPrefs.GetInt ("Level") == 7) {
 			Levels [6].transform.FindChild ("Camera").gameObject.SetActive (false);
-			StartCoroutine (TimeLeft ());
+			StartCoroutine ("TimeLeft");
 		} else if (PlayerPrefs.GetInt ("Level") == 8) {
 			Levels [7].transform.FindChild ("Camera").gameObject.SetActive (false);
-			StartCoroutine (TimeLeft ());
+			StartCoroutine ("TimeLeft");
 		} else if (PlayerPrefs.GetInt ("Level") == 9) {
 			Levels [8].transform.FindChild ("Camera").gameObject.SetActive (false);
-			StartCoroutine (TimeLeft ());
+			StartCoroutine ("TimeLeft");
 		} else if (PlayerPrefs.GetInt ("Level") == 10) {
 			Levels [9].transform.FindChild ("Camera").gameObject.SetActive (false);
-			StartCoroutine (TimeLeft ());
+			StartCoroutine ("TimeLeft");
 		} else if (PlayerPrefs.GetInt ("Level") == 11) {
 			Levels [10].transform.FindChild ("Camera").gameObject.SetActive (false);
-			StartCoroutine (TimeLeft ());
+			StartCoroutine ("TimeLeft");
 		} else if (PlayerPrefs.GetInt ("Level") == 14) {
 			Levels [13].transform.FindChild ("Camera").gameObject.SetActive (false);
-			StartCoroutine (TimeLeft ());
+			StartCoroutine ("TimeLeft");
 		} else if (PlayerPrefs.GetInt ("Level") == 15) {
 			Levels [6].transform.FindChild ("Camera").gameObject.SetActive (false);
-			StartCoroutine (TimeLeft ());
+			StartCoroutine ("TimeLeft");
 		}
 		// This is hidden for every level, including one with no branch above, so the button cannot
 		// be pressed twice.
@@ -495,7 +495,7 @@ public class PlayerController : MonoBehaviour {
 			MainCanvas.transform.FindChild ("PlayUi").gameObject.SetActive (true);
 			Levels [0].transform.FindChild ("Camera").gameObject.SetActive (false);
 			SkipPanel.SetActive (false);
-			StartCoroutine (TimeLeft ());
+			StartCoroutine ("TimeLeft");
 
 		} else if (PlayerPrefs.GetInt ("Level") == 2) {
 			SkipPanel.SetActive (true);
@@ -505,7 +505,7 @@ public class PlayerController : MonoBehaviour {
 			MainCanvas.transform.FindChild ("PlayUi").gameObject.SetActive (true);
 			Levels [1].transform.FindChild ("Camera").gameObject.SetActive (false);
 			SkipPanel.SetActive (false);
-			StartCoroutine (TimeLeft ());
+			StartCoroutine ("TimeLeft");
 		} else if (PlayerPrefs.GetInt ("Level") == 3) {
 			SkipPanel.SetActive (true);
 			MainCanvas.transform.FindChild ("PlayUi").gameObject.SetActive (false);
@@ -514,7 +514,7 @@ public class PlayerController : MonoBehaviour {
 			MainCanvas.transform.FindChild ("PlayUi").gameObject.SetActive (true);
 			Levels [2].transform.FindChild ("Camera").gameObject.SetActive (false);
 			SkipPanel.SetActive (false);
-			StartCoroutine (TimeLeft ());
+			StartCoroutine ("TimeLeft");
 		} else if (PlayerPrefs.GetInt ("Level") == 4) {
 			SkipPanel.SetActive (true);
 			MainCanvas.transform.FindChild ("PlayUi").gameObject.SetActive (false);
@@ -523,7 +523,7 @@ public class PlayerController : MonoBehaviour {
 			MainCanvas.transform.FindChild ("PlayUi").gameObject.SetActive (true);
 			Levels [3].transform.FindChild ("Camera").gameObject.SetActive (false);
 			SkipPanel.SetActive (false);
-			StartCoroutine (TimeLeft ());
+			StartCoroutine ("TimeLeft");
 		} else if (PlayerPrefs.GetInt ("Level") == 5) {
 			SkipPanel.SetActive (true);
 			MainCanvas.transform.FindChild ("PlayUi").gameObject.SetActive (false);
@@ -532,7 +532,7 @@ public class PlayerController : MonoBehaviour {
 			MainCanvas.transform.FindChild ("PlayUi").gameObject.SetActive (true);
 			Levels [4].transform.FindChild ("Camera").gameObject.SetActive (false);
 			SkipPanel.SetActive (false);
-			StartCoroutine (TimeLeft ());
+			StartCoroutine ("TimeLeft");
 		} else if (PlayerPrefs.GetInt ("Level") == 6) {
 			SkipPanel.SetActive (true);
 			MainCanvas.transform.FindChild ("PlayUi").gameObject.SetActive (false);
@@ -541,7 +541,7 @@ public class PlayerController : MonoBehaviour {
 			MainCanvas.transform.FindChild ("PlayUi").gameObject.SetActive (true);
 			Levels [5].transform.FindChild ("Camera").gameObject.SetActive (false);
 			SkipPanel.SetActive (false);
-			StartCoroutine (TimeLeft ());
+			StartCoroutine ("TimeLeft");
 		} else if (PlayerPrefs.GetInt ("Level") == 7) {
 			SkipPanel.SetActive (true);
 			MainCanvas.transform.FindChild ("PlayUi").gameObject.SetActive (false);
@@ -550,7 +550,7 @@ public class PlayerController : MonoBehaviour {
 			MainCanvas.transform.FindChild ("PlayUi").gameObject.SetActive (true);
 			Levels [6].transform.FindChild ("Camera").gameObject.SetActive (false);
 			SkipPanel.SetActive (false);
-			StartCoroutine (TimeLeft ());
+			StartCoroutine ("TimeLeft");
 		} else if (PlayerPrefs.GetInt ("Level") == 8) {
 			SkipPanel.SetActive (true);
 			MainCanvas.transform.FindChild ("PlayUi").gameObject.SetActive (false);
@@ -559,7 +559,7 @@ public class PlayerController : MonoBehaviour {
 			MainCanvas.transform.FindChild ("PlayUi").gameObject.SetActive (true);
 			Levels [7].transform.FindChild ("Camera").gameObject.SetActive (false);
 			SkipPanel.SetActive (false);
-			StartCoroutine (TimeLeft ());
+			StartCoroutine ("TimeLeft");
 		} else if (PlayerPrefs.GetInt ("Level") == 9) {
 			SkipPanel.SetActive (true);
 			MainCanvas.transform.FindChild ("PlayUi").gameObject.SetActive (false);
@@ -568,7 +568,7 @@ public class PlayerController : MonoBehaviour {
 			MainCanvas.transform.FindChild ("PlayUi").gameObject.SetActive (true);
 			Levels [8].transform.FindChild ("Camera").gameObject.SetActive (false);
 			SkipPanel.SetActive (false);
-			StartCoroutine (TimeLeft ());
+			StartCoroutine ("TimeLeft");
 		} else if (PlayerPrefs.GetInt ("Level") == 10) {
 			SkipPanel.SetActive (true);
 			MainCanvas.transform.FindChild ("PlayUi").gameObject.SetActive (false);
@@ -577,7 +577,7 @@ public class PlayerController : MonoBehaviour {
 			MainCanvas.transform.FindChild ("PlayUi").gameObject.SetActive (true);
 			Levels [9].transform.FindChild ("Camera").gameObject.SetActive (false);
 			SkipPanel.SetActive (false);
-			StartCoroutine (TimeLeft ());
+			StartCoroutine ("TimeLeft");
 		} else if (PlayerPrefs.GetInt ("Level") == 11) {
 			SkipPanel.SetActive (true);
 			MainCanvas.transform.FindChild ("PlayUi").gameObject.SetActive (false);
@@ -586,7 +586,7 @@ public class PlayerController : MonoBehaviour {
 			MainCanvas.transform.FindChild ("PlayUi").gameObject.SetActive (true);
 			Levels [10].transform.FindChild ("Camera").gameObject.SetActive (false);
 			SkipPanel.SetActive (false);
-			StartCoroutine (TimeLeft ());
+			StartCoroutine ("TimeLeft");
 
 
 		} else if (PlayerPrefs.GetInt ("Level") == 12) {
@@ -598,7 +598,7 @@ public class PlayerController : MonoBehaviour {
 			InstructionPanel.SetActive (false);
 			MainCanvas.transform.FindChild ("PlayUi").gameObject.SetActive (true);
 			MainCanvas.transform.FindChild ("PlayUi").transform.FindChild ("CoinCounter1").gameObject.SetActive (true);
-			StartCoroutine (TimeLeft ());
+			StartCoroutine ("TimeLeft");
 
 		} else if (PlayerPrefs.GetInt ("Level") == 13) {
 			MainCanvas.transform.FindChild ("PlayUi").gameObject.SetActive (false);
@@ -607,7 +607,7 @@ public class PlayerController : MonoBehaviour {
 			InstructionPanel.SetActive (false);
 			MainCanvas.transform.FindChild ("PlayUi").gameObject.SetActive (true);
 			MainCanvas.transform.FindChild ("PlayUi").transform.FindChild ("CoinCounter1").gameObject.SetActive (true);
-			StartCoroutine (TimeLeft ());
+			StartCoroutine ("TimeLeft");
 
 		} else if (PlayerPrefs.GetInt ("Level") == 14) {
 			SkipPanel.SetActive (true);
@@ -617,7 +617,7 @@ public class PlayerController : MonoBehaviour {
 			MainCanvas.transform.FindChild ("PlayUi").gameObject.SetActive (true);
 			Levels [13].transform.FindChild ("Camera").gameObject.SetActive (false);
 			SkipPanel.SetActive (false);
-			StartCoroutine (TimeLeft ());
+			StartCoroutine ("TimeLeft");
 
 		} else if (PlayerPrefs.GetInt ("Level") == 15) {
 			SkipPanel.SetActive (true);
@@ -627,7 +627,7 @@ public class PlayerController : MonoBehaviour {
 			MainCanvas.transform.FindChild ("PlayUi").gameObject.SetActive (true);
 			Levels [6].transform.FindChild ("Camera").gameObject.SetActive (false);
 			SkipPanel.SetActive (false);
-			StartCoroutine (TimeLeft ());
+			StartCoroutine ("TimeLeft");
 
 		}
 

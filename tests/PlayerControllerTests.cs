@@ -160,4 +160,14 @@ public class PlayerControllerTests {
 			Assert.Equal (new[] { "PlayUi", "Time" }, game.Shown ());
 		}
 	}
+
+	[Fact]
+	public void CountdownStopsAtTheFinishAndAtTheTimeOut () {
+		var game = Run ("Level=1 Mode=0", "wait 15", "wait 118", "enter Finish", "wait 10000");
+		Assert.Equal ("00:02", game.Controller.TimeText.text);
+		Assert.False (game.Controller.LevelFailedPanel.activeSelf);
+
+		game = Run ("Level=1 Mode=2", "skip", "wait 35", "wait 100000");
+		Assert.Equal ("00:00", game.Controller.TimeText.text);
+	}
 }
