@@ -340,9 +340,10 @@ public class PlayerController : MonoBehaviour {
 				time = 60f;
 			}
 		}
-		// Unlike the other levels, level 15 starts no intro from here. It is placed with level 7's
-		// start point and uses Levels[6].
+		// Level 15 starts its intro like the other levels. It is placed with level 7's start point
+		// and uses Levels[6].
 		if (PlayerPrefs.GetInt ("Level") == 15) {
+			StartCoroutine ("CameraCoRutine");
 			transform.position = LevelStartPosition [5].transform.position;
 			transform.rotation = LevelStartPosition [5].transform.rotation;
 			Levels [6].SetActive (true);

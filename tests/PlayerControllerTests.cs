@@ -170,4 +170,14 @@ public class PlayerControllerTests {
 		game = Run ("Level=1 Mode=2", "skip", "wait 35", "wait 100000");
 		Assert.Equal ("00:00", game.Controller.TimeText.text);
 	}
+
+	[Fact]
+	public void LevelFifteenPlaysItsIntroAndCountsDown () {
+		var game = Run ("Level=15 Mode=2");
+		Assert.True (On (game.Controller.Levels [6], "Camera"));
+		Assert.True (game.Controller.SkipPanel.activeSelf);
+		game.Command ("skip");
+		game.Command ("wait 1");
+		Assert.Equal ("00:59", game.Controller.TimeText.text);
+	}
 }
