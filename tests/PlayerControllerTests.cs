@@ -95,7 +95,7 @@ public class PlayerControllerTests {
 	}
 
 	[Fact]
-	public void CoinsAreCountedAndSilencedNoMore () {
+	public void CoinsAreCountedAndHiddenWithTheirSoundOn () {
 		var game = Run ("Level=1 Mode=0", "wait 16");
 		for (var count = 1; count <= 3; count++) {
 			var coin = game.Enter ("coin");
